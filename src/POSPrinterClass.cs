@@ -61,7 +61,7 @@ private void Init()
         // A failing result from the container surfaces as a COMException through interop, so Init
         // throws if the control does not expose this event interface.
         m_ConnectionPointContainer.FindConnectionPoint( ref guidEventInterface, out oConnectionPoint );
-        m_ConnectionPoint = (IConnectionPoint)oConnectionPoint;
+        m_ConnectionPoint = oConnectionPoint;
 	// Created only after the lookup succeeds, so a failed lookup leaves the sink list null.
 	m_aEventSinkHelpers  = new ArrayList();
 }
