@@ -32,7 +32,7 @@ namespace POSPRINTERLib
 		}
 
 		[DllImport("ole32.dll")]
-		static extern int CoRegisterClassObject([MarshalAs(UnmanagedType.LPStruct)] Guid rclsid, [MarshalAs(UnmanagedType.IUnknown)] object pUnk, int dwClsContext, int flags, out int lpdwRegister);
+		static extern int CoRegisterClassObject([MarshalAs(UnmanagedType.LPStruct)] Guid rclsid, [MarshalAs(UnmanagedType.IUnknown)] object pUnk, RegistrationClassContext dwClsContext, RegistrationConnectionType flags, out int lpdwRegister);
 
 		/// <summary>
 		/// Installs the control: registers a class factory for POSPrinterClass's CLSID.
@@ -40,7 +40,7 @@ namespace POSPRINTERLib
 		public static void Register()
 		{
 			int cookie;
-			Marshal.ThrowExceptionForHR(CoRegisterClassObject(typeof(POSPrinterClass).GUID, new ClassFactory(), 4, 1, out cookie));
+			Marshal.ThrowExceptionForHR(CoRegisterClassObject(typeof(POSPrinterClass).GUID, new ClassFactory(), RegistrationClassContext.LocalServer, RegistrationConnectionType.MultipleUse, out cookie));
 		}
 
 		private static readonly Encoding OneCharacterAByte = Encoding.GetEncoding(28591);
